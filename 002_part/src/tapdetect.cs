@@ -1,0 +1,81 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+[Serializable]
+public class tapdetect : MonoBehaviour
+{
+    public GameObject iRadar;
+    public GameObject pp;
+    [NonSerialized]
+    public static int c;
+    public AudioClip jumpsound;
+
+    public virtual void Start()
+    {
+        c = 0;
+    }
+    /// <summary>
+    /// Same interpolation as PONMenu.MoveObject. st uses it for a 5-unit forward hop in 0.2
+    /// seconds.
+    /// </summary>
+    public virtual IEnumerator jumpObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
+    {
+        var i = 0.0f;
+        var rate = 1.0f/time;
+        while (i < 1.0f) {
+            i += Time.deltaTime * rate;
+            thisTransform.position = Vector3.Lerp(startPos, endPos, i);
+            yield return 0;
+        }
+    }
+    public virtual void dt()
+    {
+        audio.volume = 1;
+        audio.PlayOneShot(this.jumpsound);
+        iRadar.transform.animation.Play("jump");
+        Debug.Log("double tap");
+    }
+    public virtual void st()
+    {
+        audio.volume = 1;
+        audio.PlayOneShot(this.jumpsound);
+        iRadar.transform.animation.Play("edge jump up");
+        StartCoroutine(this.jumpObject(transform, transform.position, new Vector3(transform.position.x, transform.position.y, transform.position.z+5), (float)0.2));
+        Debug.Log("sinle tap");
+    }
+    public virtual void Update()
+    {
+        if ((Input.touchCount > 0 && PONMenu.playing)) {
+            if ((Input.GetTouch(0).phase == TouchPhase.Began)) {
+                Touch tap1 = Input.touches[0];
+                // Counts only touches that begin while playing. The first is swallowed, and
+                // PONMenu resets c to 0 on going home.
+                c = (c + 1);
+                if ((c < 2)) {
+                    return;
+                }
+                // A tap exactly on the midline counts as the right half. Only the first touch is
+                // read.
+                if ((tap1.position.x >= (float)Screen.width / 2)) {
+                    // UpdaterScript.a gates the sides: 0 allows both, 1 only the right, 2 only the
+                    // left.
+                    if ((UpdaterScript.a == 0 || UpdaterScript.a == 1)) {
+                        st();
+                    }
+                }
+                else {
+                    if ((tap1.position.x <= (float)Screen.width / 2)) {
+                        if ((UpdaterScript.a == 0 || UpdaterScript.a == 2)) {
+                            dt();
+                        }
+                    }
+                }
+            }
+        }
+    }
+    public virtual void Main() 
+    {
+    }
+}
