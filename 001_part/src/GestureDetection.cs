@@ -85,7 +85,7 @@ public IEnumerator jumpStart () {
 
 	while (true) {
 		float t = Mathf.PingPong (Time.time * speed, 1);
-		transform.position = Vector3.Lerp (pointA, new Vector3 (transform.position.x, transform.position.y + 4, transform.position.z), t);
+		transform.position = Vector3.Lerp (pointA, new Vector3 (transform.position.x, pointA.y + 4, transform.position.z), t);
 	
 		yield return null;
 	}
