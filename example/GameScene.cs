@@ -106,6 +106,7 @@ public sealed class GameScene
         Box(plane, 14, 2, 1, true).center = new Vector3(0, 1.5f, 0);
         Box(plane, 14, 0.2f, 1, false).center = new Vector3(0, -0.1f, 0);
         plane.AddComponent<Renderer>();
+        plane.AddComponent<killobstacles>().iRadar = Eric;
         updater.builtPlane2 = BuiltPlane2 = plane.transform;
 
         var one = Host.Template("onewood");

@@ -81,11 +81,12 @@ public class RuleTests : GameTest
         Assert.Equal(0, Count("onewood(Clone)") + Count("twowood(Clone)"));
         Until(() => At.z > 71);
         Assert.Equal(2, Count("onewood(Clone)") + Count("twowood(Clone)"));
+        Assert.Equal(1, Count("builtPlane2(Clone)"));
 
         scene.Player.transform.position = new Vector3(0, 0, 490);
         Until(() => At.z > 499);
-        Assert.Equal(1, Count("builtPlane2(Clone)"));
+        Assert.Equal(0, Count("builtPlane2(Clone)"));
         Until(() => At.z > 520);
-        Assert.Equal(2, Count("builtPlane2(Clone)"));
+        Assert.Equal(1, Count("builtPlane2(Clone)"));
     }
 }
