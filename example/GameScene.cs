@@ -119,9 +119,8 @@ public sealed class GameScene
         pickup.AddComponent<Renderer>();
         pickup.AddComponent<bounce>();
         pickup.AddComponent<killobstacles>().iRadar = Eric;
-        var lycan = Enemy("lycan", "Lycan", one, Right, 20, "Attack2", "Idle", "Death").AddComponent<Lycancollider>();
-        (lycan.ticSound, lycan.kickSound, lycan.iRadar) = (Clip("tic"), Clip("kick"), Eric);
-        (lycan.outter, lycan.Lycan) = (lycan.transform.Find("outter").gameObject, lycan.transform.Find("outter").Find("Lycan").gameObject);
+        var lycan = Enemy("lycan", "Lycan", one, Right, 20, out var body, out var model, "Attack2", "Idle", "Death").AddComponent<Lycancollider>();
+        (lycan.ticSound, lycan.kickSound, lycan.iRadar, lycan.outter, lycan.Lycan) = (Clip("tic"), Clip("kick"), Eric, body, model);
         Car(one, Left, 20).AddComponent<Car>();
         Plant("Plant05_f", one, Right, 28);
         updater.onewood = OneWood = one.transform;
@@ -133,9 +132,8 @@ public sealed class GameScene
         var roar = lion.AddComponent<LIONCOLLIDER>();
         (roar.killSound, roar.kickSound, roar.iRadar, roar.player, roar.singam) = (Clip("kill"), Clip("kick"), Eric, Player, lion);
         lion.AddComponent<lionjump>().killSound = Clip("kill");
-        var spider = Enemy("spider", "Spider", two, Left, 20, "attack1", "jump", "death1").AddComponent<spidercollider>();
-        (spider.kickSound, spider.eatSound, spider.manSound, spider.iRadar) = (Clip("kick"), Clip("eat"), Clip("man"), Eric);
-        (spider.outter, spider.Lycan) = (spider.transform.Find("outter").gameObject, spider.transform.Find("outter").Find("Spider").gameObject);
+        var spider = Enemy("spider", "Spider", two, Left, 20, out body, out model, "attack1", "jump", "death1").AddComponent<spidercollider>();
+        (spider.kickSound, spider.eatSound, spider.manSound, spider.iRadar, spider.outter, spider.Lycan) = (Clip("kick"), Clip("eat"), Clip("man"), Eric, body, model);
         Car(two, Right, 20).AddComponent<movement>();
         Plant("Plant05_e", two, Left, 28);
         updater.twowood = TwoWood = two.transform;
@@ -195,12 +193,13 @@ public sealed class GameScene
     }
 
     /// <summary>An enemy whose body ("outter") holds the animated model.</summary>
-    GameObject Enemy(string name, string model, GameObject group, float lane, float z, params string[] clips)
+    GameObject Enemy(string name, string modelName, GameObject group, float lane, float z, out GameObject body, out GameObject model, params string[] clips)
     {
         var enemy = Obstacle(name, group, lane, z, false);
-        var body = Child("outter", enemy.transform, 0, 0, 0);
+        body = Child("outter", enemy.transform, 0, 0, 0);
         body.AddComponent<Renderer>();
-        Animate(Child(model, body.transform, 0, 0, 0), clips);
+        model = Child(modelName, body.transform, 0, 0, 0);
+        Animate(model, clips);
         return enemy;
     }
 
