@@ -15,14 +15,9 @@ public sealed class GameScene
     public Transform OneWood, TwoWood, BuiltPlane2;
     int lastTap = -100;
 
-    public static GameScene Build()
-    {
-        var scene = new GameScene();
-        scene.Create();
-        return scene;
-    }
+    public static GameScene Build() => new GameScene();
 
-    void Create()
+    GameScene()
     {
         Host.NewScene(800, 480);
         // The menu comes first, so that pause1 updates before PONMenu.

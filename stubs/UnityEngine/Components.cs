@@ -110,7 +110,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Transform transform;
-        public float distance;
     }
 
     /// <summary>
@@ -171,7 +170,7 @@ namespace UnityEngine
                 if (near <= far && near < best)
                 {
                     best = near;
-                    hit = new RaycastHit { transform = box.transform, distance = near };
+                    hit = new RaycastHit { transform = box.transform };
                 }
             }
             return hit.transform != null;

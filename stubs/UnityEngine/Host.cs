@@ -76,8 +76,6 @@ namespace UnityEngine
             }
             foreach (var gone in doomed) gone.transform.parentTransform?.children.Remove(gone.transform);
             doomed.Clear();
-            Input.frameTouches = new Touch[0];
-            Input.frameKeys = new KeyCode[0];
         }
 
         static IEnumerable<GameObject> Tree(GameObject o) => o.transform.children.SelectMany(c => Tree(c.gameObject)).Prepend(o);
