@@ -32,7 +32,7 @@ public class Agentcollider : MonoBehaviour
 
 	public virtual IEnumerator OnTriggerEnter (Collider other)
 	{
-		if (((GameObject)other.gameObject).name=="Bip01 Pelvis"&&PONMenu.playing) {
+		if (other.gameObject.name=="Bip01 Pelvis"&&PONMenu.playing) {
 			// Contact while not striking ends the run, unless this agent was already defeated.
 			if (!GestureDetection.hitting && !killed) {
 				audio.volume=1; 

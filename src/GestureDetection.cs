@@ -52,12 +52,11 @@ void Awake(){
 
 
 public void goIdle(){
-	Component[] trans;
-	trans = gameObject.GetComponentsInChildren(typeof(Transform));
+	Component[] trans = gameObject.GetComponentsInChildren(typeof(Transform));
 
 	foreach (Transform transforms in  trans){
 		if(transforms.name == "Lion_Run"){
-			transforms.transform.animation.Play("Idle");
+			transforms.animation.Play("Idle");
 		}
 	}
 
@@ -145,10 +144,7 @@ void Update () {
 		                else if( touchPhase == TouchPhase.Moved ) {
 		                   
 		
-		                    float deltaTime = Time.time - startTime;
-		                                       		
 		                    float swipeVector = (myTouch.position - startPos).magnitude;
-		                    Vector2 currentPosition = myTouch.position;	
 		                   
 		               
 
@@ -237,10 +233,7 @@ void Update () {
 		                // that skipped Moved is judged here, on release.
 		                if(first){
 		                                                
-		                    float deltaTimeEnd = Time.time - startTime;
-		                                       		
 		                    float swipeVectorEnd = (myTouch.position - startPos).magnitude;
-		                    Vector2 currentPositionEnd = myTouch.position;	
 		                    
 		                                         
 							if( swipeVectorEnd > minSwipeDistance

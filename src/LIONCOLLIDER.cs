@@ -37,7 +37,7 @@ public class LIONCOLLIDER : MonoBehaviour
 	public virtual IEnumerator OnTriggerEnter (Collider other)
 	{
 		// Only the player's pelvis bone counts, and only while a run is on.
-		if (((GameObject)other.gameObject).name=="Bip01 Pelvis"&&PONMenu.playing) {
+		if (other.gameObject.name=="Bip01 Pelvis"&&PONMenu.playing) {
 			if (!GestureDetection.hitting && !killed) {
 				audio.volume=1; 
 				audio.PlayOneShot(kickSound); 

@@ -82,7 +82,7 @@ public class PONMenu : MonoBehaviour
             UpdaterScript.a = 0;
             backhomeswitch = false;
             gameObject.transform.position = new Vector3(0, transform.position.y, 0);
-            eric.transform.position = new Vector3((float)0.07933104, eric.transform.position.y, (float)0.1917926);
+            eric.transform.position = new Vector3(0.07933104f, eric.transform.position.y, 0.1917926f);
             myFirstPersonController.forwardSpeed = 0;
             // Back to 1 because UpdaterScript adds 1 for each ground section passed.
             UpdaterScript.carSpeed = 1;

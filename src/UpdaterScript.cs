@@ -61,12 +61,12 @@ public class UpdaterScript : MonoBehaviour
         // Maps x to a lane. Above 3 gives 3.5 and index 2, below -3 gives -3.5 and index 0,
         // otherwise 0 and index 1.
         if ((transform.position.x > 3)) {
-            xpos = (float)3.5;
+            xpos = 3.5f;
             xposcount = 2;
         }
         else {
             if ((transform.position.x < -3)) {
-                xpos = (float)(-3.5);
+                xpos = -3.5f;
                 xposcount = 0;
             }
             else {
@@ -88,10 +88,10 @@ public class UpdaterScript : MonoBehaviour
                         if ((rand < 50)) {
                             // Placed cargap*carmul ahead, 35*6 = 210 units with the Start values,
                             // so it appears out of view.
-                            Transform newonewood = (Transform) Instantiate(onewood, new Vector3(0, (groundheight + 1), (transform.position.z + cargap * carmul)), Quaternion.identity);
+                            Instantiate(onewood, new Vector3(0, (groundheight + 1), (transform.position.z + cargap * carmul)), Quaternion.identity);
                         }
                         else {
-                            Transform newtwowood = (Transform) Instantiate(twowood, new Vector3(0, (groundheight + 1), (transform.position.z + cargap * carmul)), Quaternion.identity);
+                            Instantiate(twowood, new Vector3(0, (groundheight + 1), (transform.position.z + cargap * carmul)), Quaternion.identity);
                         }
                     }
                     previouscar = ((int)(transform.position.z) / cargap);
@@ -121,7 +121,7 @@ public class UpdaterScript : MonoBehaviour
                     if ((previousplane != currentplane)) {
                         // The section goes half a planegap ahead, e.g. at z 1000.3 it lands at
                         // 1245.3. Each one also raises carSpeed by 1 and forward speed by 2.
-                        Transform newplane = (Transform) Instantiate( builtPlane2, new Vector3(0, 0.1f, transform.position.z + this.planegap / 2), Quaternion.identity);
+                        Instantiate(builtPlane2, new Vector3(0, 0.1f, transform.position.z + this.planegap / 2), Quaternion.identity);
                         carSpeed += 1;
                         myFirstPersonController.forwardSpeed += 2;
                     }
@@ -133,7 +133,7 @@ public class UpdaterScript : MonoBehaviour
 
     public virtual void Main()
     {
-        planeheight = (float)(-0.8);
+        planeheight = -0.8f;
     }
 
     /// <summary>

@@ -18,14 +18,12 @@ public class bounce : MonoBehaviour {
 	void Update () {
 
 		if (itemBounceUp == true){
-			float newPos = transform.position.y + bouncespeed;
 			Vector3 newSize = transform.position ;
-			newSize.y = newPos;
+			newSize.y += bouncespeed;
 			transform.position = newSize;
 		}else if (itemBounceUp == false) {
-			float newPos2 = transform.position.y - bouncespeed;
 			Vector3 newSize2 = transform.position ;
-			newSize2.y = newPos2;
+			newSize2.y -= bouncespeed;
 			transform.position = newSize2;
 		}
 	

@@ -42,7 +42,7 @@ public class tapdetect : MonoBehaviour
         audio.volume = 1;
         audio.PlayOneShot(this.jumpsound);
         iRadar.transform.animation.Play("edge jump up");
-        StartCoroutine(this.jumpObject(transform, transform.position, new Vector3(transform.position.x, transform.position.y, transform.position.z+5), (float)0.2));
+        StartCoroutine(this.jumpObject(transform, transform.position, new Vector3(transform.position.x, transform.position.y, transform.position.z+5), 0.2f));
         Debug.Log("sinle tap");
     }
     public virtual void Update()
