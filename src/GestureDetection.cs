@@ -52,11 +52,11 @@ void Awake(){
 
 
 public void goIdle(){
-	Component[] trans = gameObject.GetComponentsInChildren(typeof(Transform));
+	Component[] children = gameObject.GetComponentsInChildren(typeof(Transform));
 
-	foreach (Transform transforms in  trans){
-		if(transforms.name == "Lion_Run"){
-			transforms.animation.Play("Idle");
+	foreach (Transform child in  children){
+		if(child.name == "Lion_Run"){
+			child.animation.Play("Idle");
 		}
 	}
 
@@ -144,7 +144,7 @@ void Update () {
 		                else if( touchPhase == TouchPhase.Moved ) {
 		                   
 		
-		                    float swipeVector = (myTouch.position - startPos).magnitude;
+		                    float swipeLength = (myTouch.position - startPos).magnitude;
 		                   
 		               
 
@@ -153,7 +153,7 @@ void Update () {
 							// horizontal drift under comfortZoneVerticalSwipe is taken as
 							// vertical. Example: (100,100) to (300,120) has length about 201 and
 							// drift 200 < 350, so it is an up-swipe.
-							if( swipeVector > minSwipeDistance
+							if( swipeLength > minSwipeDistance
 								&& Mathf.Sign (myTouch.position.y  - startPos.y) > 0  // up
 								&& Mathf.Abs(myTouch.position.x  - startPos.x) < comfortZoneVerticalSwipe 
 								&& !moving
@@ -177,7 +177,7 @@ void Update () {
 								}			
 							} else 
 							
-							if( swipeVector > minSwipeDistance
+							if( swipeLength > minSwipeDistance
 								&& Mathf.Sign (myTouch.position.y  - startPos.y) < 0  // down
 								&& Mathf.Abs(myTouch.position.x  - startPos.x) < comfortZoneVerticalSwipe 
 								&& !moving
@@ -199,7 +199,7 @@ void Update () {
 								}
 							}	
 							
-						else if( swipeVector > minSwipeDistance
+						else if( swipeLength > minSwipeDistance
 										&& Mathf.Sign (myTouch.position.x  - startPos.x) < 0  // left
 										&& Mathf.Abs(myTouch.position.y  - startPos.y) < comfortZoneHorizontalSwipe 
 										&& !moving
@@ -213,7 +213,7 @@ void Update () {
 										updateSwipe(false);
 									}
 										
-									else if( swipeVector > minSwipeDistance
+									else if( swipeLength > minSwipeDistance
 										&& Mathf.Sign (myTouch.position.x  - startPos.x) > 0  // right
 										&& Mathf.Abs(myTouch.position.y  - startPos.y) < comfortZoneHorizontalSwipe 
 										&& !moving
@@ -233,10 +233,10 @@ void Update () {
 		                // that skipped Moved is judged here, on release.
 		                if(first){
 		                                                
-		                    float swipeVectorEnd = (myTouch.position - startPos).magnitude;
+		                    float swipeLengthEnd = (myTouch.position - startPos).magnitude;
 		                    
 		                                         
-							if( swipeVectorEnd > minSwipeDistance
+							if( swipeLengthEnd > minSwipeDistance
 								&& Mathf.Sign (myTouch.position.y  - startPos.y) > 0  // up
 								&& Mathf.Abs(myTouch.position.x  - startPos.x) < comfortZoneVerticalSwipe 
 								&& !moving
@@ -255,7 +255,7 @@ void Update () {
 								}			
 							} else 
 							
-							if( swipeVectorEnd > minSwipeDistance
+							if( swipeLengthEnd > minSwipeDistance
 								&& Mathf.Sign (myTouch.position.y  - startPos.y) < 0  // down
 								&& Mathf.Abs(myTouch.position.x  - startPos.x) < comfortZoneVerticalSwipe 
 								&& !moving
@@ -272,7 +272,7 @@ void Update () {
 								arm.renderer.enabled = true;
 								}
 							}	
-						else if( swipeVectorEnd > minSwipeDistance
+						else if( swipeLengthEnd > minSwipeDistance
 										&& Mathf.Sign (myTouch.position.x  - startPos.x) < 0  // left
 										&& Mathf.Abs(myTouch.position.y  - startPos.y) < comfortZoneHorizontalSwipe 
 										&& !moving
@@ -283,7 +283,7 @@ void Update () {
 										updateSwipe(false);
 									}
 										
-									else if( swipeVectorEnd > minSwipeDistance
+									else if( swipeLengthEnd > minSwipeDistance
 										&& Mathf.Sign (myTouch.position.x  - startPos.x) > 0  // right
 										&& Mathf.Abs(myTouch.position.y  - startPos.y) < comfortZoneHorizontalSwipe 
 										&& !moving

@@ -78,8 +78,8 @@ public class PONMenu : MonoBehaviour
         if (backhomeswitch) {
             // tapdetect ignores taps until its counter reaches 2, so the first counted tap of the
             // next run does not jump.
-            tapdetect.c = 0;
-            UpdaterScript.a = 0;
+            tapdetect.tapCount = 0;
+            UpdaterScript.tapSide = 0;
             backhomeswitch = false;
             gameObject.transform.position = new Vector3(0, transform.position.y, 0);
             eric.transform.position = new Vector3(0.07933104f, eric.transform.position.y, 0.1917926f);
@@ -116,7 +116,7 @@ public class PONMenu : MonoBehaviour
                 if ((!first && home && !pause1.rating)) {
                     t1.active = true;
                     t2.active = false;
-                    UpdaterScript.a = 0;
+                    UpdaterScript.tapSide = 0;
                     camfront.enabled = false;
                     camback.enabled = true;
                     gameObject.transform.position = new Vector3(0, transform.position.y, 0);

@@ -12,7 +12,7 @@ public class UpdaterScript : MonoBehaviour
     public int item;
     public int groundheight;
     [NonSerialized]
-    public static int a;
+    public static int tapSide;
     public int cargap;
     public int carrand;
     public int previouscar;
@@ -43,7 +43,7 @@ public class UpdaterScript : MonoBehaviour
 
     public virtual void Start()
     {
-        a = 0;
+        tapSide = 0;
         first = false;
         gap = 40;
         planegap = 490;
@@ -138,7 +138,7 @@ public class UpdaterScript : MonoBehaviour
 
     /// <summary>
     /// Static fields outlive any one instance. They are set here once per type load, and Start
-    /// resets only a.
+    /// resets only tapSide.
     /// </summary>
     static UpdaterScript() {
         x = 0;

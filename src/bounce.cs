@@ -18,13 +18,13 @@ public class bounce : MonoBehaviour {
 	void Update () {
 
 		if (itemBounceUp == true){
-			Vector3 newSize = transform.position ;
-			newSize.y += bouncespeed;
-			transform.position = newSize;
+			Vector3 newPosition = transform.position ;
+			newPosition.y += bouncespeed;
+			transform.position = newPosition;
 		}else if (itemBounceUp == false) {
-			Vector3 newSize2 = transform.position ;
-			newSize2.y -= bouncespeed;
-			transform.position = newSize2;
+			Vector3 newPosition = transform.position ;
+			newPosition.y -= bouncespeed;
+			transform.position = newPosition;
 		}
 	
 	}

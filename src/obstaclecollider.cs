@@ -17,14 +17,14 @@ public class obstaclecollider : MonoBehaviour
 		if (other.gameObject.name == "Eric") {
 			if((PONMenu.playing)){
 				
-				// Only these two plants score; each adds one point and sets UpdaterScript.a to 2
+				// Only these two plants score; each adds one point and sets UpdaterScript.tapSide to 2
 				// or 1.
 				if(gameObject.name == "Plant05_e"){
-						UpdaterScript.a=2;
+						UpdaterScript.tapSide=2;
 						UpdaterScript.score++;
 				} else if(gameObject.name == "Plant05_f"){
 						UpdaterScript.score++;
-						UpdaterScript.a=1;			
+						UpdaterScript.tapSide=1;			
 				}
 			}
 		}

@@ -51,7 +51,7 @@ public class planeplayercollision : MonoBehaviour {
 				}
 				else
 				{	
-                UpdaterScript.a=0;
+                UpdaterScript.tapSide=0;
                 // A fade time of 0 switches to "run B" at once.
                 iRadar.transform.animation.CrossFade("run B", 0);
                 iRadar.transform.Find("sword").renderer.enabled = false;	

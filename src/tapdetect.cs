@@ -9,12 +9,12 @@ public class tapdetect : MonoBehaviour
     public GameObject iRadar;
     public GameObject pp;
     [NonSerialized]
-    public static int c;
+    public static int tapCount;
     public AudioClip jumpsound;
 
     public virtual void Start()
     {
-        c = 0;
+        tapCount = 0;
     }
     /// <summary>
     /// Same interpolation as PONMenu.MoveObject. st uses it for a 5-unit forward hop in 0.2
@@ -51,23 +51,23 @@ public class tapdetect : MonoBehaviour
             if ((Input.GetTouch(0).phase == TouchPhase.Began)) {
                 Touch tap1 = Input.touches[0];
                 // Counts only touches that begin while playing. The first is swallowed, and
-                // PONMenu resets c to 0 on going home.
-                c = (c + 1);
-                if ((c < 2)) {
+                // PONMenu resets tapCount to 0 on going home.
+                tapCount = (tapCount + 1);
+                if ((tapCount < 2)) {
                     return;
                 }
                 // A tap exactly on the midline counts as the right half. Only the first touch is
                 // read.
                 if ((tap1.position.x >= (float)Screen.width / 2)) {
-                    // UpdaterScript.a gates the sides: 0 allows both, 1 only the right, 2 only the
+                    // UpdaterScript.tapSide gates the sides: 0 allows both, 1 only the right, 2 only the
                     // left.
-                    if ((UpdaterScript.a == 0 || UpdaterScript.a == 1)) {
+                    if ((UpdaterScript.tapSide == 0 || UpdaterScript.tapSide == 1)) {
                         st();
                     }
                 }
                 else {
                     if ((tap1.position.x <= (float)Screen.width / 2)) {
-                        if ((UpdaterScript.a == 0 || UpdaterScript.a == 2)) {
+                        if ((UpdaterScript.tapSide == 0 || UpdaterScript.tapSide == 2)) {
                             dt();
                         }
                     }

@@ -15,22 +15,23 @@ public class tutorialscript : MonoBehaviour {
 		var tw = me.texture.width;
 		var h = Screen.height;
 		var w = Screen.width;
-		// These are all integers, so sw and ratio are whole numbers; 1024 by 768 gives sw 1.
-		var sw = w / h;
+		// These are all integers, so screenRatio and imageRatio are whole numbers; 1024 by 768
+		// gives screenRatio 1.
+		var screenRatio = w / h;
 		
-		var ratio = tw / th;
+		var imageRatio = tw / th;
 		
 		int bh;
 		int bw;
 		
 		// Fills the screen height when the image is no wider than the screen, otherwise the width.
-		if(ratio <= sw) {
+		if(imageRatio <= screenRatio) {
 			bh = h;
-			bw = h * ratio;
+			bw = h * imageRatio;
 		}
 		else {
 			bw = w;
-			bh = bw / ratio;
+			bh = bw / imageRatio;
 		}       
 		
 		// t1 sits a quarter screen left, t2 a quarter right.

@@ -100,10 +100,10 @@ public class JobTests : GameTest
         StartRun();
         Place(scene.OneWood, "Plant05_e", GameScene.Left, 2);
         Frames(30);
-        Assert.Equal((1, 2), (UpdaterScript.score, UpdaterScript.a));
+        Assert.Equal((1, 2), (UpdaterScript.score, UpdaterScript.tapSide));
         Place(scene.OneWood, "Plant05_f", GameScene.Right, 2);
         Frames(30);
-        Assert.Equal((2, 1), (UpdaterScript.score, UpdaterScript.a));
+        Assert.Equal((2, 1), (UpdaterScript.score, UpdaterScript.tapSide));
         Assert.True(PONMenu.playing);
         Crash();
         Assert.False(PONMenu.playing);
@@ -156,12 +156,12 @@ public class JobTests : GameTest
         StartRun();
         scene.Swipe(100, 100, 100, 300);
         scene.Swipe(100, 300, 100, 100);
-        UpdaterScript.a = 2;
+        UpdaterScript.tapSide = 2;
         Printed();
         Object.Instantiate(scene.BuiltPlane2, At + new Vector3(0, 0.1f, 3), Quaternion.identity);
         Frames(30);
         Assert.False(GestureDetection.jumping || GestureDetection.hitting || scene.Sword.renderer.enabled);
-        Assert.Equal(0, UpdaterScript.a);
+        Assert.Equal(0, UpdaterScript.tapSide);
         Assert.Contains("animation run B (cross-fade 0s) on Eric", Printed());
 
         var ground = Object.FindObjectsOfType<collision>()[0];

@@ -43,12 +43,12 @@ public class RuleTests : GameTest
         scene.Tap(600, 100);
         Frames(30);
         Assert.DoesNotContain("edge jump up", Printed());
-        UpdaterScript.a = 1;
+        UpdaterScript.tapSide = 1;
         scene.Tap(100, 100);
         Assert.DoesNotContain("log: double tap\n", Printed());
         scene.Tap(600, 100);
         Assert.Contains("edge jump up", Printed());
-        UpdaterScript.a = 2;
+        UpdaterScript.tapSide = 2;
         scene.Tap(600, 100);
         Assert.DoesNotContain("edge jump up", Printed());
         scene.Tap(100, 100);
