@@ -17,8 +17,8 @@ public class obstaclecollider : MonoBehaviour
 		if (other.gameObject.name == "Eric") {
 			if((PONMenu.playing)){
 				
-				// Only these two plants score; each adds one point and sets UpdaterScript.tapSide to 2
-				// or 1.
+				// Only these two plants score; each adds one point and sets UpdaterScript.tapSide
+				// to 2 or 1.
 				if(gameObject.name == "Plant05_e"){
 						UpdaterScript.tapSide=2;
 						UpdaterScript.score++;

@@ -59,8 +59,8 @@ public class tapdetect : MonoBehaviour
                 // A tap exactly on the midline counts as the right half. Only the first touch is
                 // read.
                 if ((tap1.position.x >= (float)Screen.width / 2)) {
-                    // UpdaterScript.tapSide gates the sides: 0 allows both, 1 only the right, 2 only the
-                    // left.
+                    // UpdaterScript.tapSide gates the sides: 0 allows both, 1 only the right, 2
+                    // only the left.
                     if ((UpdaterScript.tapSide == 0 || UpdaterScript.tapSide == 1)) {
                         st();
                     }
