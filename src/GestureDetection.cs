@@ -148,14 +148,14 @@ void Update () {
 		                   
 		               
 
-							// Checks run up, down, left, right. Mathf.Sign(0) is 1, so zero
-							// vertical drift counts as up. While allowGoUp is set, a swipe with
-							// horizontal drift under comfortZoneVerticalSwipe is taken as
-							// vertical. Example: (100,100) to (300,120) has length about 201 and
-							// drift 200 < 350, so it is an up-swipe.
+							// Checks run up, down, left, right. A swipe is vertical only when its
+							// horizontal drift is under comfortZoneVerticalSwipe and under its
+							// vertical drift. Example: (100,100) to (300,120) has length about 201
+							// and drift 200 > 20, so it is a right-swipe.
 							if( swipeLength > minSwipeDistance
 								&& Mathf.Sign (myTouch.position.y  - startPos.y) > 0  // up
 								&& Mathf.Abs(myTouch.position.x  - startPos.x) < comfortZoneVerticalSwipe 
+								&& Mathf.Abs(myTouch.position.x  - startPos.x) < Mathf.Abs(myTouch.position.y  - startPos.y)
 								&& !moving
 								&& allowGoUp)
 							{
@@ -180,6 +180,7 @@ void Update () {
 							if( swipeLength > minSwipeDistance
 								&& Mathf.Sign (myTouch.position.y  - startPos.y) < 0  // down
 								&& Mathf.Abs(myTouch.position.x  - startPos.x) < comfortZoneVerticalSwipe 
+								&& Mathf.Abs(myTouch.position.x  - startPos.x) < Mathf.Abs(myTouch.position.y  - startPos.y)
 								&& !moving
 								&& transform.position.z > -3
 								&& allowGoDown
@@ -239,6 +240,7 @@ void Update () {
 							if( swipeLengthEnd > minSwipeDistance
 								&& Mathf.Sign (myTouch.position.y  - startPos.y) > 0  // up
 								&& Mathf.Abs(myTouch.position.x  - startPos.x) < comfortZoneVerticalSwipe 
+								&& Mathf.Abs(myTouch.position.x  - startPos.x) < Mathf.Abs(myTouch.position.y  - startPos.y)
 								&& !moving
 								&& allowGoUp)
 							{		
@@ -258,6 +260,7 @@ void Update () {
 							if( swipeLengthEnd > minSwipeDistance
 								&& Mathf.Sign (myTouch.position.y  - startPos.y) < 0  // down
 								&& Mathf.Abs(myTouch.position.x  - startPos.x) < comfortZoneVerticalSwipe 
+								&& Mathf.Abs(myTouch.position.x  - startPos.x) < Mathf.Abs(myTouch.position.y  - startPos.y)
 								&& !moving
 								&& transform.position.z > -3
 								&& allowGoDown

@@ -107,6 +107,8 @@ public class PONMenu : MonoBehaviour
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
             jo.Call("Launch");
+            jo.Dispose();
+            jc.Dispose();
         }
 
         if ((Input.touchCount == 1)) {

@@ -47,11 +47,11 @@ public class tapdetect : MonoBehaviour
     }
     public virtual void Update()
     {
-        if ((Input.touchCount > 0 && PONMenu.playing)) {
+        if ((Input.touchCount > 0 && PONMenu.playing && !pause1.paused)) {
             if ((Input.GetTouch(0).phase == TouchPhase.Began)) {
                 Touch tap1 = Input.touches[0];
-                // Counts only touches that begin while playing. The first is swallowed, and
-                // PONMenu resets tapCount to 0 on going home.
+                // Counts only touches that begin while playing and not paused. The first is
+                // swallowed, and PONMenu resets tapCount to 0 on going home.
                 tapCount = (tapCount + 1);
                 if ((tapCount < 2)) {
                     return;

@@ -15,14 +15,14 @@ public class tutorialscript : MonoBehaviour {
 		var tw = me.texture.width;
 		var h = Screen.height;
 		var w = Screen.width;
-		// These are all integers, so screenRatio and imageRatio are whole numbers; 1024 by 768
-		// gives screenRatio 1.
-		var screenRatio = w / h;
+		// The sizes are integers, so the ratios divide as floats; 1024 by 768 gives screenRatio
+		// 1.33.
+		var screenRatio = (float)w / h;
 		
-		var imageRatio = tw / th;
+		var imageRatio = (float)tw / th;
 		
-		int bh;
-		int bw;
+		float bh;
+		float bw;
 		
 		// Fills the screen height when the image is no wider than the screen, otherwise the width.
 		if(imageRatio <= screenRatio) {

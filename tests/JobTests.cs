@@ -46,7 +46,7 @@ public class JobTests : GameTest
         Assert.True(GestureDetection.hitting && scene.Sword.renderer.enabled);
         Assert.Contains("animation attack 4 on Eric", Printed());
 
-        foreach (var (x1, x2, lane) in new[] { (0, 400, 3.5f), (0, 400, 3.5f), (399, 0, 0f), (399, 0, -3.5f), (399, 0, -3.5f) })
+        foreach (var (x1, x2, lane) in new[] { (0, 400, 3.5f), (0, 400, 3.5f), (399, 0, 0f), (399, 0, -3.5f), (399, 0, -3.5f), (100, 300, 0f) })
         {
             scene.Swipe(x1, 240, x2, 240);
             Frames(10);
@@ -74,6 +74,11 @@ public class JobTests : GameTest
         Assert.Contains("log: double tap\n", printed);
         Assert.Contains("log: single tap1", printed);
         Assert.Equal(z + 5, At.z, 3);
+
+        scene.Tap(740, 440);
+        Printed();
+        scene.Tap(740, 440);
+        Assert.DoesNotContain("edge jump up", Printed());
     }
 
     [Fact]
@@ -322,10 +327,11 @@ public class JobTests : GameTest
         var t2 = scene.T2.GetComponent<GUITexture>();
         Assert.Equal(new Rect(-200, -120, 800, 400), t1.pixelInset);
         Assert.True(Shown("t1") && !Shown("t2"));
+        t2.texture = new Texture { width = 128, height = 256 };
         Frames(180);
         Assert.True(!Shown("t1") && Shown("t2"));
         Assert.Contains("animation tutorial on t2", Printed());
-        Assert.Equal(new Rect(200, -120, 800, 400), t2.pixelInset);
+        Assert.Equal(new Rect(200, -120, 240, 480), t2.pixelInset);
         Frames(180);
         Assert.False(Shown("t2"));
     }

@@ -82,11 +82,13 @@ namespace UnityEngine
     }
 
     /// <summary>No Java runs: a call on an object is printed.</summary>
-    public class AndroidJavaObject
+    public class AndroidJavaObject : System.IDisposable
     {
         protected readonly string className;
         public AndroidJavaObject(string className) { this.className = className; }
         public void Call(string methodName, params object[] args) => Host.Print($"android: {className}.{methodName}({string.Join(", ", args)})");
+        /// <summary>No Java reference is held, so there is nothing to release.</summary>
+        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
